@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MainPlayerSource : HexTileOccupier
+{
+    public HexTileData StartPosition;
+    public PlayerData  PlayerData;
+}

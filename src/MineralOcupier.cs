@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MineralOcupier : HexTileOccupier
+{
+    public int MineralsPerTure;
+    
+}
