@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Core;
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -119,7 +117,7 @@ public class GameplayController : MonoBehaviour
 
                     if (GameplaySessionData.CurrentPickedCard != null)
                     {
-                        if (GameplaySessionData.CurrentPickedCard.CardType == CardType.Attacking &&
+                        if (GameplaySessionData.CurrentPickedCard.CardType != CardType.Attacking &&
                             currentTile.IsTileOccupied)
                         {
                             continue;

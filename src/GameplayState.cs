@@ -1,4 +1,5 @@
 using Core.StateMachine;
+using Models.Window;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -16,6 +17,7 @@ public class GameplayState : BaseState<StateType>
     public override void Initialize(BaseStateManager<StateType> stateManager)
     {
         base.Initialize(stateManager);
+        GameplayView.InitializeView();
         gameplayStateMachine.IniStateManager();
     }
 

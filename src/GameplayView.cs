@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using DG.Tweening;
-using DG.Tweening.Plugins.Options;
 using TMPro;
 using UnityEngine;
 

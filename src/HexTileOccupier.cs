@@ -76,7 +76,7 @@ public class HexTileOccupier : MonoBehaviour
     
     public void DestroyConnectedRoots()
     {
-        var previousHexSocket = ConnectedTo.HexSockets.Find(socket => 
+        var previousHexSocket = ConnectedTo?.HexSockets.Find(socket => 
             HexTileData.IsMatching(socket.GetSocketOutputData(), OccupierSourcePosition.HexTileData));
         
         var connectedHexesLenght = ConnectedHexes.Count;
@@ -97,7 +97,7 @@ public class HexTileOccupier : MonoBehaviour
             }
         } 
         ConnectedHexes.Clear();
-        previousHexSocket.OpenSocket();
+        previousHexSocket?.OpenSocket();
     }
 
     

@@ -1,5 +1,6 @@
 using System;
 using Core.StateMachine;
+using Models.Window;
 using UnityEngine;
 
 [Serializable]

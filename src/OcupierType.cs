@@ -1,0 +1,7 @@
+public enum OcupierType
+{
+    Main,
+    Root,
+    MineralSource,
+    Obstacle,
+}

@@ -1,0 +1,5 @@
+public enum RootCardType
+{
+    Straight,
+    Fork,
+}

@@ -1,0 +1,8 @@
+namespace Models.Window
+{
+    public enum StateType
+    {
+        MainMenu,
+        Gameplay,
+    }
+}

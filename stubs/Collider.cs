@@ -1,0 +1,7 @@
+namespace UnityEngine
+{
+    // Stand-in for UnityEngine.Collider.
+    public class Collider : Component
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace UnityEngine
+{
+    // Stand-in for UnityEngine.RaycastHit.
+    public struct RaycastHit
+    {
+        public Collider collider;
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace UnityEngine
+{
+    // Stand-in for UnityEngine.TextArea, an inspector hint.
+    public class TextArea : Attribute
+    {
+    }
+}

@@ -1,0 +1,33 @@
+namespace UnityEngine
+{
+    // Stand-in for UnityEngine.Vector2.
+    public struct Vector2
+    {
+        public float x;
+        public float y;
+
+        public Vector2(float x, float y)
+        {
+            this.x = x;
+            this.y = y;
+        }
+
+        public static Vector2 zero => new(0f, 0f);
+        public static Vector2 right => new(1f, 0f);
+
+        public static Vector2 operator +(Vector2 a, Vector2 b)
+        {
+            return new Vector2(a.x + b.x, a.y + b.y);
+        }
+
+        public static implicit operator Vector3(Vector2 v)
+        {
+            return new Vector3(v.x, v.y, 0f);
+        }
+
+        public override string ToString()
+        {
+            return $"({x:F2}, {y:F2})";
+        }
+    }
+}
