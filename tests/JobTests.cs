@@ -66,8 +66,7 @@ public class JobTests : SceneTests
     public void TheWheelTurnsTheRootToItsNextOrientationFacingTheSource()
     {
         scene.Click("Start");
-        scene.Click("Straight");
-        scene.Tap(3, 4);
+        Choose("Straight", 3, 4);
         HexTileOccupier root = scene.GameplaySessionData.CurrentHexTileOccupier;
         SocketIdType[] chosen = root.HexSockets.Select(s => s.SocketIdType).ToArray();
 
@@ -84,8 +83,7 @@ public class JobTests : SceneTests
     public void AcceptSetsTheRootPaysForItAndOffersItsOpenSockets()
     {
         scene.Click("Start");
-        scene.Click("Straight");
-        scene.Tap(3, 4);
+        Choose("Straight", 3, 4);
         HexTileOccupier root = scene.GameplaySessionData.CurrentHexTileOccupier;
 
         Assert.Null(scene.Click("Accept"));
@@ -101,8 +99,7 @@ public class JobTests : SceneTests
     public void CancelTakesTheRootAwayUnpaid()
     {
         scene.Click("Start");
-        scene.Click("Straight");
-        scene.Tap(3, 4);
+        Choose("Straight", 3, 4);
 
         Assert.Null(scene.Click("Cancel"));
 

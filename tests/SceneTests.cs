@@ -10,10 +10,15 @@ public abstract class SceneTests
 {
     protected readonly GameScene scene = new();
 
-    protected void Place(string card, int column, int row)
+    protected void Choose(string card, int column, int row)
     {
         Assert.Null(scene.Click(card));
         Assert.Null(scene.Tap(column, row));
+    }
+
+    protected void Place(string card, int column, int row)
+    {
+        Choose(card, column, row);
         Assert.Null(scene.Click("Accept"));
     }
 
