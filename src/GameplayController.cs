@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Core;
 using DG.Tweening;
 using UnityEngine;
@@ -59,12 +60,14 @@ public class GameplayController : MonoBehaviour
 
     public void StartGame()
     {
-        currentPlayerSource = Players[0];
+        currentPlayerSource = CurrentHexTileOccupiers.OfType<MainPlayerSource>()
+            .FirstOrDefault(p => p.PlayerData.PlayerId == Players[0].PlayerData.PlayerId);
     }
 
     public void ChangePlayer(int playerId)
     {
-        currentPlayerSource = Players.Find(p => p.PlayerData.PlayerId == playerId);
+        currentPlayerSource = CurrentHexTileOccupiers.OfType<MainPlayerSource>()
+            .FirstOrDefault(p => p.PlayerData.PlayerId == playerId);
         
         CameraPivot.DORotate(Vector3.up * 180 * (playerId - 1), .5f);
     }
