@@ -47,7 +47,7 @@ public class HexTileOccupier : MonoBehaviour
         foreach (var socket in HexSockets)
         {
             socket.SocketIdType = socket.SocketIdType + 1;
-            socket.SocketIdType = (int)socket.SocketIdType > 5 ? SocketIdType.SocketId1 : socket.SocketIdType;
+            socket.SocketIdType = socket.SocketIdType > SocketIdType.SocketId6 ? SocketIdType.SocketId1 : socket.SocketIdType;
         }
         
         transform.Rotate(new Vector3(0, 60, 0));
@@ -58,7 +58,7 @@ public class HexTileOccupier : MonoBehaviour
         foreach (var socket in HexSockets)
         {
             socket.SocketIdType = socket.SocketIdType - 1;
-            socket.SocketIdType = (int)socket.SocketIdType < 0 ? SocketIdType.SocketId6 : socket.SocketIdType;
+            socket.SocketIdType = socket.SocketIdType < SocketIdType.SocketId1 ? SocketIdType.SocketId6 : socket.SocketIdType;
         }
         
         transform.Rotate(new Vector3(0 ,-60,0));

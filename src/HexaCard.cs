@@ -6,7 +6,7 @@ public class HexaCard : MonoBehaviour
 {
     public CardData CardData;
     public Button Button;
-    public System.Action<CardData> OnButtonClicked;
+    public Action<CardData> OnButtonClicked;
     
     private void Awake()
     {
