@@ -80,8 +80,8 @@ public class GameplayController : MonoBehaviour
 
     public void DisplayAvailableOptions()
     {
-        int sourceTilesCount = currentHighlightedObjects.Count;
-        for (int i = 0; i < sourceTilesCount; i++)
+        int highlightedObjectsCount = currentHighlightedObjects.Count;
+        for (int i = 0; i < highlightedObjectsCount; i++)
         {
             Destroy(currentHighlightedObjects[i].gameObject);
         }

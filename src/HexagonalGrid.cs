@@ -14,13 +14,13 @@ public class HexagonalGrid : MonoBehaviour
     public Vector3 GetCellPosition(int column, int row)
     {
         float x = (row * cellSize * Mathf.Sqrt(3)) + origin.x;
-        float y = (column * cellSize * 1.5f) + origin.z;
+        float z = (column * cellSize * 1.5f) + origin.z;
         
         if (column % 2 == 1){
             x = x + (cellSize * 0.5f * Mathf.Sqrt(3));
         }
         
-        return new Vector3(x, origin.y, y);
+        return new Vector3(x, origin.y, z);
     }
 
     public void GenerateGrid()
